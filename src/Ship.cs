@@ -61,10 +61,9 @@ public class Ship : MonoBehaviour
             myRigidbody.AddTorque(transform.forward * -(turnSpeed * Time.deltaTime), ForceMode.VelocityChange);
         }
 
-        // Mouse axes are per-frame deltas, so multiplying by deltaTime again makes turn rate
-        // depend on frame rate.
-        myRigidbody.AddTorque(transform.up * (turnSpeed * Input.GetAxis("Mouse X") * Time.deltaTime), ForceMode.VelocityChange);
-        myRigidbody.AddTorque(transform.right * -(turnSpeed * Input.GetAxis("Mouse Y") * Time.deltaTime), ForceMode.VelocityChange);
+        // Mouse axes are already per-frame movement, so no deltaTime.
+        myRigidbody.AddTorque(transform.up * (turnSpeed * Input.GetAxis("Mouse X")), ForceMode.VelocityChange);
+        myRigidbody.AddTorque(transform.right * -(turnSpeed * Input.GetAxis("Mouse Y")), ForceMode.VelocityChange);
 
         if(Input.GetKeyDown(KeyCode.Escape))
         {
