@@ -51,7 +51,7 @@ public class Planet : MonoBehaviour
             // is left free near alignment instead of jittering.
             if (rotationDot < 1 - shipRotationDeadzoneSize)
             {
-                // The cross product's axis rotates up toward the planet and its length shrinks as
+                // The cross product's axis turns up away from the planet and its length shrinks as
                 // they align; it is zero when the ship faces fully away.
                 Vector3 torqueDirectionVector = Vector3.Cross(shipRigidbody.transform.up, -direction);
                 shipRigidbody.AddTorque(torqueDirectionVector * (shipRotationPower * Time.deltaTime), ForceMode.VelocityChange);
